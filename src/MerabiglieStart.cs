@@ -383,9 +383,6 @@ public class MerabiglieStart : MonoBehaviour
 
 		// Flags are stored as the strings "True" or "False". A missing key counts as "False".
 		SBLOCCO_CREDITS = (PlayerPrefs.GetString(SETTINGS_CREDITS, "False")=="False")?false:true;
-		// Clearing this here means the resume handler's check needs _isPrimaVolta to be set true
-		// again somewhere before it can restart the timed check.
-		_isPrimaVolta = false;
 
 		HeyzapLib.load(_showHeyzapInstallSplash, _iosAppStoreId);
 
