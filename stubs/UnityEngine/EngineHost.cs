@@ -40,7 +40,10 @@ namespace UnityEngine
 			if(Input.pressed || Input.released)
 			{
 				GUIPass(Input.pressed ? EventType.MouseDown : EventType.MouseUp);
-				GUI.hotControl = Input.released ? 0 : GUI.hotControl;
+				if(Input.released)
+				{
+					GUI.hotControl = 0;
+				}
 			}
 			GUI.drawn = new List<Drawn>();
 			GUIPass(EventType.Repaint);

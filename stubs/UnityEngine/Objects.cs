@@ -244,6 +244,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
+			// Anything but WaitForSeconds, null among them, resumes on the next frame.
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			resumeAt = Time.time + (wait != null ? wait.seconds : Time.deltaTime / 2);
 			return true;

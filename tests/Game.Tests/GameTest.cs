@@ -47,6 +47,14 @@ public abstract class GameTest : IDisposable
 		return menu;
 	}
 
+	/// <summary>Home, with the worlds' unlock state in force as on a date before the total unlock.</summary>
+	protected static void HomeBeforeTotalUnlock()
+	{
+		Player.CreateScene();
+		MerabiglieStart.SBLOCCO_TOTALE = false;
+		Run("wait 4");
+	}
+
 	protected static void Run(params string[] commands)
 	{
 		foreach(string command in commands)

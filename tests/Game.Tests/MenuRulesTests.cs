@@ -12,9 +12,8 @@ public class MenuRulesTests : GameTest
 	public void TooFewCoinsWarnAndSaveNothing()
 	{
 		PlayerPrefs.SetInt("Monete", 199);
-		Player.CreateScene();
-		MerabiglieStart.SBLOCCO_TOTALE = false;
-		Run("wait 4", "click btnGioca", "wait 2", "click btnFrecciaDxSmall", "wait 1.2", "click btnSceltaBigliaBlocco1", "frames 1");
+		HomeBeforeTotalUnlock();
+		Run("click btnGioca", "wait 2", "click btnFrecciaDxSmall", "wait 1.2", "click btnSceltaBigliaBlocco1", "frames 1");
 		Assert.True(Shown("SD/warning_icon", 0));
 		Assert.True(Shown("SD/alert_no_monete_msg", 0));
 		CloseAlert();
@@ -30,9 +29,7 @@ public class MenuRulesTests : GameTest
 	public void WrongCodesShowTheirErrorsAndOpenNothing()
 	{
 		PlayerPrefs.SetString("Mondi_1", "qrcode|0");
-		Player.CreateScene();
-		MerabiglieStart.SBLOCCO_TOTALE = false;
-		Run("wait 4");
+		HomeBeforeTotalUnlock();
 		Drawn logo = First("button");
 		Run($"press {logo.rect.x + 200} {logo.rect.y + 100}", "frames 101", "release", "scan FenveRe", "frames 1");
 		Assert.True(Shown("SD/alert_qrcode_app_error_msg", 0));

@@ -95,9 +95,7 @@ public class MenuTests : GameTest
 	public void M6_LockedWorldIsBoughtWithCoins()
 	{
 		PlayerPrefs.SetInt("Monete", 2000);
-		Player.CreateScene();
-		MerabiglieStart.SBLOCCO_TOTALE = false;
-		Run("wait 4");
+		HomeBeforeTotalUnlock();
 		WorldScreen();
 		Assert.StartsWith("1500", Digits());
 		Run("click btnSceltaMondoBlocco1", "frames 1");
@@ -114,9 +112,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetString("Mondi_1", "qrcode|0");
 		PlayerPrefs.SetString("Mondi_2", "open|1234");
 		PlayerPrefs.SetString("Mondi_3", "qrcode|77");
-		Player.CreateScene();
-		MerabiglieStart.SBLOCCO_TOTALE = false;
-		Run("wait 4");
+		HomeBeforeTotalUnlock();
 		WorldScreen();
 		Run("click btnSceltaMondoQR1");
 		Assert.Contains("EasyCodeScanner.launchScanner Sblocco mondo coni...", Output);
