@@ -73,7 +73,6 @@ public static class Player
 			return true;
 		}
 		string rest = line.Trim().Substring(w[0].Length).Trim();
-		GameObject target = w.Length > 1 && scena.ContainsKey(w[1]) ? scena[w[1]] : null;
 		switch(w[0])
 		{
 			case "quit":
@@ -117,13 +116,13 @@ public static class Player
 			case "stop":
 			case "place":
 			case "forcestop":
-				if(target == null)
+				if(w.Length > 1 && scena.ContainsKey(w[1]))
 				{
-					Console.WriteLine("no object " + rest);
+					Change(scena[w[1]], w);
 				}
 				else
 				{
-					Change(target, w);
+					Console.WriteLine("no object " + w.ElementAtOrDefault(1));
 				}
 				break;
 			default:

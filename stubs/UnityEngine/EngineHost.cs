@@ -94,15 +94,14 @@ namespace UnityEngine
 
 		private static IEnumerable<MonoBehaviour> Running()
 		{
-			return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>())
-				.Where(b => !b.destroyed).ToList();
+			return objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 		}
 
 		private static void Each(string method)
 		{
 			foreach(MonoBehaviour b in Running())
 			{
-				if(!b.destroyed && b.gameObject.activeSelf)
+				if(b.gameObject.activeSelf)
 				{
 					b.Call(method);
 				}

@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
-			return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 
 		public T GetComponent<T>() where T : Component
@@ -112,7 +112,7 @@ namespace UnityEngine
 			List<T> found = new List<T>();
 			if(includeInactive || activeSelf)
 			{
-				found.AddRange(components.OfType<T>().Where(c => !c.destroyed));
+				found.AddRange(components.OfType<T>());
 				foreach(Transform child in transform.children)
 				{
 					found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
