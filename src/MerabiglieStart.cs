@@ -706,7 +706,7 @@ public class MerabiglieStart : MonoBehaviour
 
 					// Any click closes an alert. A click on credits closes them only when it lands
 					// outside the panel; a click inside is tested against the three logo areas.
-					if(_alertPanel!=null || !pos.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
+					if(_alertPanel!=null || !pos.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y)))
 					{
 						Event.current.Use();
 
@@ -716,7 +716,7 @@ public class MerabiglieStart : MonoBehaviour
 					{
 						//LOGO FENVEREX
 						Rect btnFenveRexPos = IRClass.positionCenter(_btnFenveRex, IRClass.ShowMethod.Fit, new PointClass(19.5f, -2));
-						if(btnFenveRexPos.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
+						if(btnFenveRexPos.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y)))
 						{
 							Event.current.Use();
 
@@ -730,7 +730,7 @@ public class MerabiglieStart : MonoBehaviour
 						{
 							//LOGO CYLETRO
 							Rect btnCyletroPos = IRClass.positionCenter(_btnCyletro, IRClass.ShowMethod.Fit, new PointClass(-20.2f, -2));
-							if(btnCyletroPos.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
+							if(btnCyletroPos.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y)))
 							{
 								Event.current.Use();
 
@@ -744,7 +744,7 @@ public class MerabiglieStart : MonoBehaviour
 							{
 								//LOGO BOTTEGA
 								Rect btnBottegaPos = IRClass.positionCenter(_btnBottega, IRClass.ShowMethod.Fit, new PointClass(0, -2));
-								if(btnBottegaPos.Contains(new Vector2(Input.mousePosition.x, Input.mousePosition.y)))
+								if(btnBottegaPos.Contains(new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y)))
 								{
 									Event.current.Use();
 									

@@ -216,6 +216,13 @@ public class MenuTests : GameTest
 		Home();
 		Run("click btnCredits", "wait 0.7");
 		Assert.True(Shown("SD/panel_credits"));
+		// The logos are hit where they are drawn: below one, inside the panel, nothing opens; its top edge opens it.
+		Drawn fenverex = First("SD/logo_fenverex");
+		float x = fenverex.rect.x + fenverex.rect.width / 2;
+		Run($"click {x} {fenverex.rect.y + fenverex.rect.height + 20}");
+		Assert.DoesNotContain("OpenURL", Output);
+		Run($"click {x} {fenverex.rect.y + 5}");
+		Assert.Contains("Application.OpenURL http://www.studio-one.example", Output);
 		Run("click SD/logo_fenverex", "click SD/logo_cyletro", "click SD/logo_bottega");
 		Assert.Contains("Application.OpenURL http://www.studio-one.example", Output);
 		Assert.Contains("Application.OpenURL http://www.agency-two.example", Output);
