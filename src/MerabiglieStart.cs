@@ -106,7 +106,7 @@ public class MerabiglieStart : MonoBehaviour
 
 	private float _yBackBtn = 70;
 
-	private float _yBoxMonente = 70;
+	private float _yBoxMonete = 70;
 
 	/// <summary>
 	/// Each screen's offset starts at SCENA_EXIT_POS, off screen to the right, and is slid in by
@@ -251,7 +251,7 @@ public class MerabiglieStart : MonoBehaviour
 	private Texture _boxInfoTiroForte;
 	private Texture _boxInfoLungo;
 	private Texture _boxInfoStellina;
-	private Texture _boxInfoMonenta;
+	private Texture _boxInfoMoneta;
 	private Texture _boxInfoBiglia;
 	private Texture _boxInfoStep4;
 	private Texture _boxInfoStep5;
@@ -1529,18 +1529,18 @@ public class MerabiglieStart : MonoBehaviour
 						GUI.DrawTexture(boxInfoLungoStep3Pos, _boxInfoLungo);
 						if(_showNumMoneteInfo==3)
 						{
-							Rect boxInfoMoneta1Step3Pos = IRClass.positionCenter(_boxInfoMonenta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info-3, 13));
-							GUI.DrawTexture(boxInfoMoneta1Step3Pos, _boxInfoMonenta);
+							Rect boxInfoMoneta1Step3Pos = IRClass.positionCenter(_boxInfoMoneta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info-3, 13));
+							GUI.DrawTexture(boxInfoMoneta1Step3Pos, _boxInfoMoneta);
 						}
 						if(_showNumMoneteInfo>=2)
 						{
-							Rect boxInfoMoneta2Step3Pos = IRClass.positionCenter(_boxInfoMonenta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info+7, 13));
-							GUI.DrawTexture(boxInfoMoneta2Step3Pos, _boxInfoMonenta);
+							Rect boxInfoMoneta2Step3Pos = IRClass.positionCenter(_boxInfoMoneta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info+7, 13));
+							GUI.DrawTexture(boxInfoMoneta2Step3Pos, _boxInfoMoneta);
 						}
 						if(_showNumMoneteInfo>=1)
 						{
-							Rect boxInfoMoneta3Step3Pos = IRClass.positionCenter(_boxInfoMonenta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info+17, 13));
-							GUI.DrawTexture(boxInfoMoneta3Step3Pos, _boxInfoMonenta);
+							Rect boxInfoMoneta3Step3Pos = IRClass.positionCenter(_boxInfoMoneta, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep3Info+17, 13));
+							GUI.DrawTexture(boxInfoMoneta3Step3Pos, _boxInfoMoneta);
 						}
 
 						GUI.color = new Color(1, 1, 1, _alphaBigliaMoneteInfo);
@@ -1727,10 +1727,10 @@ public class MerabiglieStart : MonoBehaviour
 						doBack();
 					}
 
-					GUI.DrawTexture(IRClass.positionCenter(_boxMonete, IRClass.ShowMethod.Fit, new PointClass(0, _yBoxMonente)), _boxMonete);
+					GUI.DrawTexture(IRClass.positionCenter(_boxMonete, IRClass.ShowMethod.Fit, new PointClass(0, _yBoxMonete)), _boxMonete);
 
 					// The coin total is centred within the width of "999999".
-					Rect totaleMoneteCollezionatePos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("999999")*0.8f, _fontManager.getLineHeight()*0.8f), IRClass.ShowMethod.Fit, new PointClass(4, _yBoxMonente-((!IRSetup.IS_HD)?0.3f:1)));
+					Rect totaleMoneteCollezionatePos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("999999")*0.8f, _fontManager.getLineHeight()*0.8f), IRClass.ShowMethod.Fit, new PointClass(4, _yBoxMonete-((!IRSetup.IS_HD)?0.3f:1)));
 					_fontManager.drawText(""+_totaleMonete, new PointClass(totaleMoneteCollezionatePos.x+((((float)_fontManager.getTextWidth("999999"))-((float)_fontManager.getTextWidth(""+_totaleMonete)))*IRClass.guiRatioFit*0.5f), totaleMoneteCollezionatePos.y), IRClass.ShowMethod.Fit, (!IRSetup.IS_HD)?0.8f:0.9f);
 				}
 			}
@@ -2072,12 +2072,12 @@ public class MerabiglieStart : MonoBehaviour
 
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonente, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 
 	private void MoveYBoxMonete(float val)
 	{
-		_yBoxMonente = val;
+		_yBoxMonete = val;
 	}
 
 	/// <summary>
@@ -2253,7 +2253,7 @@ public class MerabiglieStart : MonoBehaviour
 
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonente, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 
 	private void doShowNextSceltaMondo()
@@ -2428,7 +2428,7 @@ public class MerabiglieStart : MonoBehaviour
 			_boxInfoTiroForte = null;
 			_boxInfoLungo = null;
 			_boxInfoStellina = null;
-			_boxInfoMonenta = null;
+			_boxInfoMoneta = null;
 			_boxInfoBiglia = null;
 			_boxInfoStep4 = null;
 			_boxInfoStep5 = null;
@@ -2460,7 +2460,7 @@ public class MerabiglieStart : MonoBehaviour
 		if(_currentScene != Scene.HOME)
 		{
 			iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonente, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+			iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 		}
 	}
 	
@@ -2480,7 +2480,7 @@ public class MerabiglieStart : MonoBehaviour
 		
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonente, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 37.2f, "to", 70, "time", 1, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
 	}
 	
@@ -2548,7 +2548,7 @@ public class MerabiglieStart : MonoBehaviour
 		_boxInfoBiglia = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/biglia") as Texture;
 
 		_testoInfoStep3 = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/testo_step_3") as Texture;
-		_boxInfoMonenta = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/moneta") as Texture;
+		_boxInfoMoneta = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/moneta") as Texture;
 
 		_testoInfoStep4 = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/testo_step_4") as Texture;
 		_boxInfoStep4 = Resources.Load(IRSetup.RESOURCES_FOLDER + "ComeSiGioca/box_step_4") as Texture;
@@ -2563,16 +2563,16 @@ public class MerabiglieStart : MonoBehaviour
 		_currentScene = Scene.INFO;
 		
 		_xScenaStep1Info = 0;
-		gotStepInfo(1);
+		goToStepInfo(1);
 
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
 		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonente, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 	
 	//----------------------------------------------------------------------------
 
-	private void gotStepInfo(int step)
+	private void goToStepInfo(int step)
 	{
 		_currStepInfo = step;
 		_stepInfoToGo = step;
@@ -2933,7 +2933,7 @@ public class MerabiglieStart : MonoBehaviour
 	private void AlphaTitoloCurrentStepInfoAppearComplete()
 	{
 		_currStepInfo = _stepInfoToGo;
-		gotStepInfo(_currStepInfo);
+		goToStepInfo(_currStepInfo);
 		_sceneInTransition = false;
 	}
 	
