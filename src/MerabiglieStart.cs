@@ -374,7 +374,7 @@ public class MerabiglieStart : MonoBehaviour
 
 		// Starts the loading-bar scroll. ResetLoadingProgress starts it again each time it ends,
 		// for as long as the menu is in INIT or the video overlay is showing.
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -101, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -101, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
 
 		_xThumbSliderEffetti = ReadSliderSettingsValue(SETTINGS_EFFECTS_VOLUME);
 		_xThumbSliderMusica = ReadSliderSettingsValue(SETTINGS_MUSIC_VOLUME);
@@ -602,7 +602,7 @@ public class MerabiglieStart : MonoBehaviour
 
 		if(_currentScene == Scene.INIT || _videoPromoIsShowing)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -99, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -99, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
 		}
 	}
 	
@@ -1948,12 +1948,12 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		_sceneInTransition = true;
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 1.7f, "onupdate", "HideLoadingBackground", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yLoadingInit, "to", 60, "delay", 0.5f, "onupdate", "MoveYLoadingText", "oncomplete", "ExitLoadingComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 1.7f, "onupdate", "HideLoadingBackground", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yLoadingInit, "to", 60, "delay", 0.5f, "onupdate", "MoveYLoadingText", "oncomplete", "ExitLoadingComplete", "easetype", "easeinoutback"));
 
 		// Travel distance is the two strips' combined width minus the screen width, so the right
 		// edge of the second strip ends at the right edge of the screen.
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -1*(_bkgPos.width+_bkgParallax2Pos.width-Screen.width), "delay", 1, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -1*(_bkgPos.width+_bkgParallax2Pos.width-Screen.width), "delay", 1, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
 	}
 
 	private void MoveParallax(float val)
@@ -1969,11 +1969,11 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_xSfondoParallax<0)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", _xSfondoParallax, "to", 0, "delay", 0.5f, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", _xSfondoParallax, "to", 0, "delay", 0.5f, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
 		}
 		else
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -1*(_bkgPos.width+_bkgParallax2Pos.width-Screen.width), "delay", 0.5f, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -1*(_bkgPos.width+_bkgParallax2Pos.width-Screen.width), "delay", 0.5f, "time", 20, "onupdate", "MoveParallax", "oncomplete", "LoopParallax", "easetype", "linear"));
 		}
 	}
 	
@@ -1999,14 +1999,14 @@ public class MerabiglieStart : MonoBehaviour
 		
 		_currentScene = Scene.HOME;
 		_precScenes[_precSceneIdx++] = Scene.INIT;
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yGiocaBtn, "to", yGiocaBtnToGo, "time", 0.8f, "onupdate", "MoveYGiocaButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yCreditsBtn, "to", 45, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYCreditsButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yClassificheBtn, "to", 13.2f, "delay", 0.2f, "time", 1, "onupdate", "MoveYClassificheButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yFBBtn, "to", 25.2f, "delay", 0.37f, "time", 1, "onupdate", "MoveYFBButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yTWBtn, "to", 37.2f, "delay", 0.54f, "time", 1, "onupdate", "MoveYTWButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yInfoBtn, "to", 24.4f, "delay", 0.27f, "time", 1.2f, "onupdate", "MoveYInfoButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yGiocaBtn, "to", yGiocaBtnToGo, "time", 0.8f, "onupdate", "MoveYGiocaButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yCreditsBtn, "to", 45, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYCreditsButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yClassificheBtn, "to", 13.2f, "delay", 0.2f, "time", 1, "onupdate", "MoveYClassificheButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yFBBtn, "to", 25.2f, "delay", 0.37f, "time", 1, "onupdate", "MoveYFBButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yTWBtn, "to", 37.2f, "delay", 0.54f, "time", 1, "onupdate", "MoveYTWButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yInfoBtn, "to", 24.4f, "delay", 0.27f, "time", 1.2f, "onupdate", "MoveYInfoButton", "easetype", "easeinoutback"));
 		// This is the last home button to finish, so its completion ends the transition.
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _ySettingsBtn, "to", 37.2f, "delay", 0.44f, "time", 1.2f, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _ySettingsBtn, "to", 37.2f, "delay", 0.44f, "time", 1.2f, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
 	}
 
 	private void MoveYGiocaButton(float val)
@@ -2070,9 +2070,9 @@ public class MerabiglieStart : MonoBehaviour
 		_xScenaStep3SceltaBiglia = 0;
 		_xScenaStep4SceltaBiglia = 0;
 
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 
 	private void MoveYBoxMonete(float val)
@@ -2095,7 +2095,7 @@ public class MerabiglieStart : MonoBehaviour
 			_stepSceltaBigliaToGo=4;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepSceltaBigliaSx", "oncomplete", "MoveSceneStepSceltaBigliaComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepSceltaBigliaSx", "oncomplete", "MoveSceneStepSceltaBigliaComplete", "easetype", "easeinoutback"));
 	}
 	
 	/// <summary>
@@ -2112,7 +2112,7 @@ public class MerabiglieStart : MonoBehaviour
 			_stepSceltaBigliaToGo=0;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepSceltaBigliaDx", "oncomplete", "MoveSceneStepSceltaBigliaComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepSceltaBigliaDx", "oncomplete", "MoveSceneStepSceltaBigliaComplete", "easetype", "easeinoutback"));
 	}
 
 	/// <summary>
@@ -2251,9 +2251,9 @@ public class MerabiglieStart : MonoBehaviour
 		_precScenes[_precSceneIdx++] = _currentScene;
 		_currentScene = Scene.SCELTA_MONDO;
 
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 
 	private void doShowNextSceltaMondo()
@@ -2267,7 +2267,7 @@ public class MerabiglieStart : MonoBehaviour
 			_stepSceltaMondoToGo=4;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepSceltaMondoSx", "oncomplete", "MoveSceneStepSceltaMondoComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepSceltaMondoSx", "oncomplete", "MoveSceneStepSceltaMondoComplete", "easetype", "easeinoutback"));
 	}
 	
 	private void doShowPrevSceltaMondo()
@@ -2281,7 +2281,7 @@ public class MerabiglieStart : MonoBehaviour
 			_stepSceltaMondoToGo=1;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepSceltaMondoDx", "oncomplete", "MoveSceneStepSceltaMondoComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepSceltaMondoDx", "oncomplete", "MoveSceneStepSceltaMondoComplete", "easetype", "easeinoutback"));
 	}
 	
 	/// <summary>
@@ -2381,13 +2381,13 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		_sceneInTransition = true;
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXScene", "oncomplete", "SceneBackComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXScene", "oncomplete", "SceneBackComplete", "easetype", "easeinoutback"));
 		if(_precScenes[_precSceneIdx-1] == Scene.HOME)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 37.2f, "to", 70, "time", 1, "onupdate", "MoveYBackButton", "easetype", "easeinoutback"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 37.5f, "to", 70, "delay", 0.1f, "time", 1, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 37.2f, "to", 70, "time", 1, "onupdate", "MoveYBackButton", "easetype", "easeinoutback"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 37.5f, "to", 70, "delay", 0.1f, "time", 1, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 		}
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _ySettingsBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _ySettingsBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
 	}
 
 	private void SceneShowComplete()
@@ -2459,8 +2459,8 @@ public class MerabiglieStart : MonoBehaviour
 		// Screens below home keep the back button and coin box visible.
 		if(_currentScene != Scene.HOME)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 		}
 	}
 	
@@ -2478,10 +2478,10 @@ public class MerabiglieStart : MonoBehaviour
 		_precScenes[_precSceneIdx++] = _currentScene;
 		_currentScene = Scene.SETTINGS;
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 37.2f, "to", 70, "time", 1, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 37.2f, "to", 70, "time", 1, "onupdate", "MoveYSettingsButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
 	}
 	
 	/// <summary>
@@ -2565,9 +2565,9 @@ public class MerabiglieStart : MonoBehaviour
 		_xScenaStep1Info = 0;
 		goToStepInfo(1);
 
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXScene", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBackBtn, "to", 37.2f, "delay", 0.5f, "time", 1.2f, "onupdate", "MoveYBackButton", "oncomplete", "SceneShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", _yBoxMonete, "to", 37.5f, "delay", 0.65f, "time", 1.2f, "onupdate", "MoveYBoxMonete", "easetype", "easeinoutback"));
 	}
 	
 	//----------------------------------------------------------------------------
@@ -2585,12 +2585,12 @@ public class MerabiglieStart : MonoBehaviour
 
 		if(step==1)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 19, "to", 10, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYDitoDeboleInfo", "oncomplete", "MoveYDitoDeboleInfoComplete", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 21, "to", 9, "delay", 0.5f, "time", 0.4f, "onupdate", "MoveYDitoForteInfo", "oncomplete", "MoveYDitoForteInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 19, "to", 10, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYDitoDeboleInfo", "oncomplete", "MoveYDitoDeboleInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 21, "to", 9, "delay", 0.5f, "time", 0.4f, "onupdate", "MoveYDitoForteInfo", "oncomplete", "MoveYDitoForteInfoComplete", "easetype", "easeinquad"));
 		}
 		else if(step==2)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaStelleInfo", "oncomplete", "MoveXBigliaStelleInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaStelleInfo", "oncomplete", "MoveXBigliaStelleInfoComplete", "easetype", "easeinquad"));
 			_showNumStelleInfo = 3;
 			StartCoroutine(HideStellaInfo(0.8f));
 			StartCoroutine(HideStellaInfo(1.1f));
@@ -2598,7 +2598,7 @@ public class MerabiglieStart : MonoBehaviour
 		}
 		else if(step==3)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaMoneteInfo", "oncomplete", "MoveXBigliaMoneteInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaMoneteInfo", "oncomplete", "MoveXBigliaMoneteInfoComplete", "easetype", "easeinquad"));
 			_showNumMoneteInfo = 3;
 			StartCoroutine(HideMonetaInfo(0.8f));
 			StartCoroutine(HideMonetaInfo(1.1f));
@@ -2664,8 +2664,8 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_boxInfoBiglia!=null && _currStepInfo == 2)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaBigliaStelleInfo", "oncomplete", "ResetBigliaStelleInfoPosition", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaBigliaStelleInfo", "oncomplete", "RestartAnimazioneStelleBigliaInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaBigliaStelleInfo", "oncomplete", "ResetBigliaStelleInfoPosition", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaBigliaStelleInfo", "oncomplete", "RestartAnimazioneStelleBigliaInfo", "easetype", "easeinquad"));
 		}
 	}
 	
@@ -2673,8 +2673,8 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_boxInfoBiglia!=null && _currStepInfo == 3)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaBigliaMoneteInfo", "oncomplete", "ResetBigliaMoneteInfoPosition", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaBigliaMoneteInfo", "oncomplete", "RestartAnimazioneMoneteBigliaInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaBigliaMoneteInfo", "oncomplete", "ResetBigliaMoneteInfoPosition", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaBigliaMoneteInfo", "oncomplete", "RestartAnimazioneMoneteBigliaInfo", "easetype", "easeinquad"));
 		}
 	}
 	
@@ -2692,7 +2692,7 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_boxInfoBiglia!=null && _currStepInfo == 2)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaStelleInfo", "oncomplete", "MoveXBigliaStelleInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaStelleInfo", "oncomplete", "MoveXBigliaStelleInfoComplete", "easetype", "easeinquad"));
 
 			_showNumStelleInfo = 3;
 
@@ -2706,7 +2706,7 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_boxInfoBiglia!=null && _currStepInfo == 3)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaMoneteInfo", "oncomplete", "MoveXBigliaMoneteInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", -17.0f, "to", 17.0f, "delay", 0.5f, "time", 0.9f, "onupdate", "MoveXBigliaMoneteInfo", "oncomplete", "MoveXBigliaMoneteInfoComplete", "easetype", "easeinquad"));
 
 			_showNumMoneteInfo = 3;
 
@@ -2739,9 +2739,9 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_ditoInfo!=null && _currStepInfo == 1)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaDitoDeboleInfo", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 19, "to", 10, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYDitoDeboleInfo", "oncomplete", "MoveYDitoDeboleInfoComplete", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaDitoDeboleInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaDitoDeboleInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 19, "to", 10, "delay", 0.5f, "time", 0.8f, "onupdate", "MoveYDitoDeboleInfo", "oncomplete", "MoveYDitoDeboleInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaDitoDeboleInfo", "easetype", "easeinquad"));
 		}
 	}
 	
@@ -2759,9 +2759,9 @@ public class MerabiglieStart : MonoBehaviour
 	{
 		if(_ditoInfo!=null && _currStepInfo == 1)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaDitoForteInfo", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 21, "to", 9, "delay", 0.9f, "time", 0.4f, "onupdate", "MoveYDitoForteInfo", "oncomplete", "MoveYDitoForteInfoComplete", "easetype", "easeinquad"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaDitoForteInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.4f, "onupdate", "AlphaDitoForteInfo", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 21, "to", 9, "delay", 0.9f, "time", 0.4f, "onupdate", "MoveYDitoForteInfo", "oncomplete", "MoveYDitoForteInfoComplete", "easetype", "easeinquad"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.9f, "time", 0f, "onupdate", "AlphaDitoForteInfo", "easetype", "easeinquad"));
 		}
 	}
 	
@@ -2785,8 +2785,8 @@ public class MerabiglieStart : MonoBehaviour
 			_stepInfoToGo=6;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "oncomplete", "AlphaTitoloCurrentStepInfoComplete", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepInfoSx", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "oncomplete", "AlphaTitoloCurrentStepInfoComplete", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -SCENA_EXIT_POS, "time", 1, "onupdate", "MoveXSceneStepInfoSx", "easetype", "easeinoutback"));
 	}
 	
 	private void doShowInfoPrevStep()
@@ -2800,8 +2800,8 @@ public class MerabiglieStart : MonoBehaviour
 			_stepInfoToGo=1;
 		}
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "oncomplete", "AlphaTitoloCurrentStepInfoComplete", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepInfoDx", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "oncomplete", "AlphaTitoloCurrentStepInfoComplete", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", -SCENA_EXIT_POS, "to", 0, "time", 1, "onupdate", "MoveXSceneStepInfoDx", "easetype", "easeinoutback"));
 	}
 	
 	private void MoveXSceneStepInfoSx(float val)
@@ -2922,8 +2922,8 @@ public class MerabiglieStart : MonoBehaviour
 	/// </summary>
 	private void AlphaTitoloCurrentStepInfoComplete()
 	{
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.5f, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5f, "onupdate", "NothingToDo", "oncomplete", "AlphaTitoloCurrentStepInfoAppearComplete"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "delay", 0.5f, "time", 0.5f, "onupdate", "AlphaTitoloCurrentStepInfo", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5f, "onupdate", "NothingToDo", "oncomplete", "AlphaTitoloCurrentStepInfoAppearComplete"));
 	}
 	
 	private void NothingToDo(float val)
@@ -3078,7 +3078,7 @@ public class MerabiglieStart : MonoBehaviour
 		
 		_videoPromoIsShowing = true;
 
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", -101, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", -101, "time", 2, "onupdate", "MoveLoadingProgress", "oncomplete", "ResetLoadingProgress"));
 
 		// The world video plays only on a device and only outside festival mode. Files are named
 		// "video1.mp4" to "video4.mp4" in world order.
@@ -3216,9 +3216,9 @@ public class MerabiglieStart : MonoBehaviour
 		_alphaAloneAlert = 0;
 		_alphaContentAlert = 0;
 
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.6f, "onupdate", "ScaleAlert", "oncomplete", "AlertShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.4f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "delay", 0.4f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.6f, "onupdate", "ScaleAlert", "oncomplete", "AlertShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.4f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "delay", 0.4f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
 	}
 	
 	private void AlertShowComplete()
@@ -3248,9 +3248,9 @@ public class MerabiglieStart : MonoBehaviour
 	private void HideAlert()
 	{
 		_sceneInTransition = true;
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0f, "delay", 0.1f, "time", 0.3f, "onupdate", "ScaleAlert", "oncomplete", "AlertHideComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 1, "to", 0f, "delay", 0.1f, "time", 0.2f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0f, "delay", 0.1f, "time", 0.3f, "onupdate", "ScaleAlert", "oncomplete", "AlertHideComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0f, "delay", 0.1f, "time", 0.2f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
 	}
 	
 	private void AlertHideComplete()
@@ -3305,9 +3305,9 @@ public class MerabiglieStart : MonoBehaviour
 		_alphaAloneAlert = 0;
 		_alphaContentAlert = 0;
 		
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.6f, "onupdate", "ScaleAlert", "oncomplete", "AlertShowComplete", "easetype", "easeinoutback"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.4f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0, "to", 1f, "delay", 0.4f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.6f, "onupdate", "ScaleAlert", "oncomplete", "AlertShowComplete", "easetype", "easeinoutback"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "time", 0.4f, "onupdate", "AlphaAloneAlert", "easetype", "easeinquad"));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1f, "delay", 0.4f, "time", 0.2f, "onupdate", "AlphaContentAlert", "easetype", "easeinquad"));
 	}
 	
 	//----------------------------------------------------------------------------
