@@ -37,13 +37,13 @@ public static class IRClass
 				|| Screen.height >= IRSetup.NATIVE_SIZE_HD.height)?
 				IRSetup.HD_RESOURCES_FOLDER:IRSetup.SD_RESOURCES_FOLDER;
 		IRSetup.IS_HD=(Screen.width >= IRSetup.NATIVE_SIZE_HD.width 
-				|| Screen.height >= IRSetup.NATIVE_SIZE_HD.height)?true:false;
+				|| Screen.height >= IRSetup.NATIVE_SIZE_HD.height);
 		
 		
 		// Calcola variabili interne per master IR
 		_screenSize=new SizeClass(UtilityClass.castf(Screen.width), UtilityClass.castf(Screen.height));	
-		float horzRatio=(float)_screenSize.width/IRSetup.NATIVE_SIZE.width;
-		float vertRatio=(float)_screenSize.height/IRSetup.NATIVE_SIZE.height;
+		float horzRatio=_screenSize.width/IRSetup.NATIVE_SIZE.width;
+		float vertRatio=_screenSize.height/IRSetup.NATIVE_SIZE.height;
 
 		// For example, a 1920x1080 screen against a 960x640 native size gives ratios of 2.0 and
 		// 1.6875, so Crop uses 2.0 and Fit uses 1.6875.

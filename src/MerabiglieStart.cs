@@ -651,7 +651,7 @@ public class MerabiglieStart : MonoBehaviour
 				), _loadingProgress);
 			
 			GUI.DrawTexture(new Rect(
-				_xLoading+(((_loadingProgress.width))*IRClass.guiRatioFit),
+				_xLoading+_loadingProgress.width*IRClass.guiRatioFit,
 				0,
 				loadingProgressPos.width,
 				loadingProgressPos.height
@@ -809,7 +809,7 @@ public class MerabiglieStart : MonoBehaviour
 						), _loadingProgress);
 					
 					GUI.DrawTexture(new Rect(
-						_xLoading+(((_loadingProgress.width))*IRClass.guiRatioFit),
+						_xLoading+_loadingProgress.width*IRClass.guiRatioFit,
 						0,
 						loadingProgressPos.width,
 						loadingProgressPos.height
@@ -1142,7 +1142,7 @@ public class MerabiglieStart : MonoBehaviour
 							// The score is centred within the width of "9999999", so scores up to
 							// seven digits fit the panel.
 							Rect puntiSceltaMondoPos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("9999999"), _fontManager.getLineHeight()), IRClass.ShowMethod.Fit, new PointClass((_xScenaSceltaMondi+_xScenaStep1SceltaMondo-16), -2.5f));
-							_fontManager.drawText(""+datiMondo[1], new PointClass(puntiSceltaMondoPos.x+((((float)_fontManager.getTextWidth("9999999"))-((float)_fontManager.getTextWidth(""+datiMondo[1])))*IRClass.guiRatioFit*0.5f), puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
+							_fontManager.drawText(datiMondo[1], new PointClass(puntiSceltaMondoPos.x+(_fontManager.getTextWidth("9999999")-_fontManager.getTextWidth(datiMondo[1]))*IRClass.guiRatioFit*0.5f, puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
 						}
 					}
 
@@ -1213,7 +1213,7 @@ public class MerabiglieStart : MonoBehaviour
 							}
 
 							Rect puntiSceltaMondoPos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("9999999"), _fontManager.getLineHeight()), IRClass.ShowMethod.Fit, new PointClass((_xScenaSceltaMondi+_xScenaStep2SceltaMondo-16), -2.5f));
-							_fontManager.drawText(""+datiMondo[1], new PointClass(puntiSceltaMondoPos.x+((((float)_fontManager.getTextWidth("9999999"))-((float)_fontManager.getTextWidth(""+datiMondo[1])))*IRClass.guiRatioFit*0.5f), puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
+							_fontManager.drawText(datiMondo[1], new PointClass(puntiSceltaMondoPos.x+(_fontManager.getTextWidth("9999999")-_fontManager.getTextWidth(datiMondo[1]))*IRClass.guiRatioFit*0.5f, puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
 						}
 					}
 
@@ -1284,7 +1284,7 @@ public class MerabiglieStart : MonoBehaviour
 							}
 
 							Rect puntiSceltaMondoPos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("9999999"), _fontManager.getLineHeight()), IRClass.ShowMethod.Fit, new PointClass((_xScenaSceltaMondi+_xScenaStep3SceltaMondo-16), -2.5f));
-							_fontManager.drawText(""+datiMondo[1], new PointClass(puntiSceltaMondoPos.x+((((float)_fontManager.getTextWidth("9999999"))-((float)_fontManager.getTextWidth(""+datiMondo[1])))*IRClass.guiRatioFit*0.5f), puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
+							_fontManager.drawText(datiMondo[1], new PointClass(puntiSceltaMondoPos.x+(_fontManager.getTextWidth("9999999")-_fontManager.getTextWidth(datiMondo[1]))*IRClass.guiRatioFit*0.5f, puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
 						}
 					}
 
@@ -1355,7 +1355,7 @@ public class MerabiglieStart : MonoBehaviour
 							}
 
 							Rect puntiSceltaMondoPos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("9999999"), _fontManager.getLineHeight()), IRClass.ShowMethod.Fit, new PointClass((_xScenaSceltaMondi+_xScenaStep4SceltaMondo-16), -2.5f));
-							_fontManager.drawText(""+datiMondo[1], new PointClass(puntiSceltaMondoPos.x+((((float)_fontManager.getTextWidth("9999999"))-((float)_fontManager.getTextWidth(""+datiMondo[1])))*IRClass.guiRatioFit*0.5f), puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
+							_fontManager.drawText(datiMondo[1], new PointClass(puntiSceltaMondoPos.x+(_fontManager.getTextWidth("9999999")-_fontManager.getTextWidth(datiMondo[1]))*IRClass.guiRatioFit*0.5f, puntiSceltaMondoPos.y), IRClass.ShowMethod.Fit, 0.0f);
 						}
 					}
 					
@@ -1731,7 +1731,7 @@ public class MerabiglieStart : MonoBehaviour
 
 					// The coin total is centred within the width of "999999".
 					Rect totaleMoneteCollezionatePos = IRClass.positionCenter(new SizeClass(_fontManager.getTextWidth("999999")*0.8f, _fontManager.getLineHeight()*0.8f), IRClass.ShowMethod.Fit, new PointClass(4, _yBoxMonete-((!IRSetup.IS_HD)?0.3f:1)));
-					_fontManager.drawText(""+_totaleMonete, new PointClass(totaleMoneteCollezionatePos.x+((((float)_fontManager.getTextWidth("999999"))-((float)_fontManager.getTextWidth(""+_totaleMonete)))*IRClass.guiRatioFit*0.5f), totaleMoneteCollezionatePos.y), IRClass.ShowMethod.Fit, (!IRSetup.IS_HD)?0.8f:0.9f);
+					_fontManager.drawText(""+_totaleMonete, new PointClass(totaleMoneteCollezionatePos.x+(_fontManager.getTextWidth("999999")-_fontManager.getTextWidth(""+_totaleMonete))*IRClass.guiRatioFit*0.5f, totaleMoneteCollezionatePos.y), IRClass.ShowMethod.Fit, (!IRSetup.IS_HD)?0.8f:0.9f);
 				}
 			}
 		}
