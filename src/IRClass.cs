@@ -163,10 +163,8 @@ public static class IRClass
 		float ow=objSize.width*ratio;
 		float oh=objSize.height*ratio;
 		
-		SizeClass g=new SizeClass(_screenSize.width,_screenSize.height);
-		
 		// Anchored to the right edge, so a positive x offset moves the object left.
-		return new Rect(g.width-ow- 
+		return new Rect(_screenSize.width-ow- 
 			percOffset.x*IRSetup.NATIVE_SIZE.width*0.01f*ratio,
 			percOffset.y*IRSetup.NATIVE_SIZE.height*0.01f*ratio,
 			ow,oh);

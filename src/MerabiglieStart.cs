@@ -399,8 +399,7 @@ public class MerabiglieStart : MonoBehaviour
 	/// </summary>
 	private IEnumerator playLoading()
 	{
-		WaitForSeconds waiter = new WaitForSeconds(0.0002f);
-		yield return waiter;
+		yield return new WaitForSeconds(0.0002f);
 
 		doLoadComplete();
 	}
@@ -2613,8 +2612,7 @@ public class MerabiglieStart : MonoBehaviour
 	/// </summary>
 	private IEnumerator HideStellaInfo(float wait)
 	{
-		WaitForSeconds waiter = new WaitForSeconds(wait);
-		yield return waiter;
+		yield return new WaitForSeconds(wait);
 
 		if(_currStepInfo == 2)
 		{
@@ -2632,8 +2630,7 @@ public class MerabiglieStart : MonoBehaviour
 	/// </summary>
 	private IEnumerator HideMonetaInfo(float wait)
 	{
-		WaitForSeconds waiter = new WaitForSeconds(wait);
-		yield return waiter;
+		yield return new WaitForSeconds(wait);
 
 		if(_currStepInfo == 3)
 		{
