@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void M1_LoadingGivesWayToHomeWithItsButtons()
+	public void LoadingGivesWayToHomeWithItsButtons()
 	{
 		PlayerPrefs.SetFloat("EffectsVolume", 0.25f);
 		MerabiglieStart menu = Player.CreateScene();
@@ -23,7 +23,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M2_MarbleCarouselStepsAndGoesBackHome()
+	public void MarbleCarouselStepsAndGoesBackHome()
 	{
 		Home();
 		Run("click btnGioca", "wait 2");
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M3_LockedMarbleIsBoughtWithCoins()
+	public void LockedMarbleIsBoughtWithCoins()
 	{
 		PlayerPrefs.SetInt("Monete", 500);
 		Home();
@@ -60,7 +60,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M4_ChosenMarbleOpensTheWorldCarouselWithScores()
+	public void ChosenMarbleOpensTheWorldCarouselWithScores()
 	{
 		PlayerPrefs.SetString("Biglie_1", "True");
 		PlayerPrefs.SetString("Mondi_2", "open|4321");
@@ -76,7 +76,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_PlayingAWorldPlaysItsVideoAndLoadsItsScene()
+	public void PlayingAWorldPlaysItsVideoAndLoadsItsScene()
 	{
 		MerabiglieStart menu = Home();
 		WorldScreen();
@@ -92,7 +92,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M6_LockedWorldIsBoughtWithCoins()
+	public void LockedWorldIsBoughtWithCoins()
 	{
 		PlayerPrefs.SetInt("Monete", 2000);
 		HomeBeforeTotalUnlock();
@@ -107,7 +107,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M7_RightWorldCodeOpensTheWorld()
+	public void RightWorldCodeOpensTheWorld()
 	{
 		PlayerPrefs.SetString("Mondi_1", "qrcode|0");
 		PlayerPrefs.SetString("Mondi_2", "open|1234");
@@ -128,7 +128,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_AfterTheTotalUnlockDateEveryWorldIsOpenAndResumeChecksAgain()
+	public void AfterTheTotalUnlockDateEveryWorldIsOpenAndResumeChecksAgain()
 	{
 		PlayerPrefs.SetString("LastSblocco", "20130701");
 		PlayerPrefs.SetString("Mondi_1", "open|10");
@@ -146,7 +146,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M9_SlidersSaveTheVolumesThatTheNextStartReads()
+	public void SlidersSaveTheVolumesThatTheNextStartReads()
 	{
 		MerabiglieStart menu = Home();
 		Run("click btnSettings", "wait 1.5");
@@ -162,7 +162,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M10_HowToPlayPagesStepWithTheirAnimations()
+	public void HowToPlayPagesStepWithTheirAnimations()
 	{
 		Home();
 		Run("click btnInfo", "wait 2");
@@ -185,7 +185,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M11_LeaderboardsAndSocialLinks()
+	public void LeaderboardsAndSocialLinks()
 	{
 		Home();
 		Run("click btnClassifiche", "click btnFB", "click btnTW");
@@ -195,7 +195,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M12_HoldingTheLogoScansTheAppCodeThatUnlocksAll()
+	public void HoldingTheLogoScansTheAppCodeThatUnlocksAll()
 	{
 		PlayerPrefs.SetString("Mondi_2", "qrcode|99");
 		Home();
@@ -210,7 +210,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M13_CreditsOpenEachStudioAndCloseOutside()
+	public void CreditsOpenEachStudioAndCloseOutside()
 	{
 		PlayerPrefs.SetString("Credits", "True");
 		Home();
@@ -233,7 +233,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M14_AnalyticsSessionFromStartToQuit()
+	public void AnalyticsSessionFromStartToQuit()
 	{
 		Player.CreateScene();
 		Run("frames 1");

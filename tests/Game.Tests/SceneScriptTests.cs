@@ -20,7 +20,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S1_OptimizerPlaysAnimationsOnlyWhileOnScreen()
+	public void OptimizerPlaysAnimationsOnlyWhileOnScreen()
 	{
 		Player.CreateScene();
 		Run("frames 1");
@@ -34,7 +34,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S1_ForcedStopBlocksRestartsOnly()
+	public void ForcedStopBlocksRestartsOnly()
 	{
 		Player.CreateScene();
 		Run("frames 1", "forcestop optimizer on", "forcestop solo on", "frames 1");
@@ -46,7 +46,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S2_CoinAndBonusTurnOnlyWhileOnScreen()
+	public void CoinAndBonusTurnOnlyWhileOnScreen()
 	{
 		Player.CreateScene();
 		Run("frames 30");
@@ -58,7 +58,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S3_ParticlesFollowTheMagnet()
+	public void ParticlesFollowTheMagnet()
 	{
 		Player.CreateScene();
 		Run("place magnet 1 2 3 0 0 90", "frames 1");
@@ -70,7 +70,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S4_EffectEndsWhenItsParticlesAndChildrenDie()
+	public void EffectEndsWhenItsParticlesAndChildrenDie()
 	{
 		Player.CreateScene();
 		Receiver receiver = Get("ball").AddComponent<Receiver>();
@@ -88,7 +88,7 @@ public class SceneScriptTests : GameTest
 	}
 
 	[Fact]
-	public void S5_GarbageIsCollectedEveryFrameFreqFrames()
+	public void GarbageIsCollectedEveryFrameFreqFrames()
 	{
 		Player.CreateScene();
 		Get("gc").GetComponent<GarbageCollectManager>().frameFreq = 1;
