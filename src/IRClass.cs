@@ -96,9 +96,9 @@ public static class IRClass
 		float ow=objSize.width*ratio;
 		float oh=objSize.height*ratio;
 		
-		SizeClass g=new SizeClass(_screenSize.width, _screenSize.height);
+		SizeClass container=new SizeClass(_screenSize.width, _screenSize.height);
 		
-		return new IRPositionVariables(ratio, percOffset, new SizeClass(ow,oh), g);
+		return new IRPositionVariables(ratio, percOffset, new SizeClass(ow,oh), container);
 	}
 	
 	

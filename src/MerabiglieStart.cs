@@ -1557,8 +1557,8 @@ public class MerabiglieStart : MonoBehaviour
 							GUI.color = new Color(1, 1, 1, 1);
 						}
 						
-						Rect boxInfoLungoStep4Pos = IRClass.positionCenter(_boxInfoStep4, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep4Info, 13));
-						GUI.DrawTexture(boxInfoLungoStep4Pos, _boxInfoStep4);
+						Rect boxInfoStep4Pos = IRClass.positionCenter(_boxInfoStep4, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep4Info, 13));
+						GUI.DrawTexture(boxInfoStep4Pos, _boxInfoStep4);
 					}
 
 					if(_currStepInfo==5 || _stepInfoToGo==5)
@@ -1570,8 +1570,8 @@ public class MerabiglieStart : MonoBehaviour
 							GUI.color = new Color(1, 1, 1, 1);
 						}
 						
-						Rect boxInfoLungoStep5Pos = IRClass.positionCenter(_boxInfoStep5, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep5Info, 13));
-						GUI.DrawTexture(boxInfoLungoStep5Pos, _boxInfoStep5);
+						Rect boxInfoStep5Pos = IRClass.positionCenter(_boxInfoStep5, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep5Info, 13));
+						GUI.DrawTexture(boxInfoStep5Pos, _boxInfoStep5);
 					}
 
 					if(_currStepInfo==6 || _stepInfoToGo==6)
@@ -1583,8 +1583,8 @@ public class MerabiglieStart : MonoBehaviour
 							GUI.color = new Color(1, 1, 1, 1);
 						}
 						
-						Rect boxInfoLungoStep6Pos = IRClass.positionCenter(_boxInfoStep6, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep6Info, 13));
-						GUI.DrawTexture(boxInfoLungoStep6Pos, _boxInfoStep6);
+						Rect boxInfoStep6Pos = IRClass.positionCenter(_boxInfoStep6, IRClass.ShowMethod.Fit, new PointClass(_xScenaInfo+_xScenaStep6Info, 13));
+						GUI.DrawTexture(boxInfoStep6Pos, _boxInfoStep6);
 					}
 
 					// Pages go from 1 to 6. An arrow is disabled when it would leave that range,
@@ -3155,29 +3155,29 @@ public class MerabiglieStart : MonoBehaviour
 			ReadSavedScores();
 		}
 		
-		string sblocco = string.Empty;
+		string nomeScena = string.Empty;
 		if(mondoToLoad == CustomTypes.Mondi.CONI)
 		{
-			sblocco = "ScenaConi";
+			nomeScena = "ScenaConi";
 		}
 		else if(mondoToLoad == CustomTypes.Mondi.STECCHI)
 		{
-			sblocco = "ScenaStecchi";
+			nomeScena = "ScenaStecchi";
 		}
 		else if(mondoToLoad == CustomTypes.Mondi.GHIACCIO)
 		{
-			sblocco = "ScenaGhiaccio";
+			nomeScena = "ScenaGhiaccio";
 		}
 		else if(mondoToLoad == CustomTypes.Mondi.COPPE)
 		{
-			sblocco = "ScenaCoppe";
+			nomeScena = "ScenaCoppe";
 		}
 		
 		// An enum value outside the four known worlds leaves the name empty, and nothing is
 		// loaded.
-		if(sblocco.Trim() != string.Empty)
+		if(nomeScena.Trim() != string.Empty)
 		{
-			Application.LoadLevelAsync(sblocco);
+			Application.LoadLevelAsync(nomeScena);
 		}
 	}
 
