@@ -96,9 +96,7 @@ public static class IRClass
 		float ow=objSize.width*ratio;
 		float oh=objSize.height*ratio;
 		
-		SizeClass container=new SizeClass(_screenSize.width, _screenSize.height);
-		
-		return new IRPositionVariables(ratio, percOffset, new SizeClass(ow,oh), container);
+		return new IRPositionVariables(ratio, percOffset, new SizeClass(ow,oh), _screenSize);
 	}
 	
 	
